@@ -8,7 +8,7 @@ dotnet build "$APP/Utilities.csproj" -v q -nologo
 bash "$APP/../stubs/directory/start.sh"
 # Stops the host that this script started before, where each pid still names it.
 for name in fastcgi nginx; do
-	pid=$(cat "$RUN/$name.pid" 2>/dev/null) && grep -qs -e "$APP" -e "$RUN" /proc/$pid/cmdline && kill $pid && sleep 1
+	pid=$(cat "$RUN/$name.pid" 2>/dev/null) && grep -qs -e fastcgi-mono-server4 -e "$RUN" /proc/$pid/cmdline && kill $pid && sleep 1
 done
 mkdir -p "$RUN"
 cat > "$RUN/nginx.conf" <<CONF
