@@ -65,7 +65,6 @@ namespace System.Workflow.ComponentModel.Compiler
 {
 	public enum ValidationOption
 	{
-		None,
 		Optional,
 		Required
 	}
