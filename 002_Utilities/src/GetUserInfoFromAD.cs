@@ -71,16 +71,20 @@ namespace Utilities
             WindowsImpersonationContext objWindowsImpersonationContext =  objWindowsIdentity.Impersonate();
             
             SearchResult objSearchResult = objSearcher.FindOne();
+            objWindowsImpersonationContext.Dispose(); // ends the impersonation and releases its handle
             
             // A match whose CN is Administrator is treated like no match, so all three fields stay
             // empty.
             if (objSearchResult != null && objSearchResult.Properties["CN"][0].ToString() != "Administrator")
             {
-                userEmail = objSearchResult.Properties["mail"][0].ToString(); //user email address
-                userFullName = (String)objSearchResult.Properties["displayName"][0];
-                userCostCenter = (String)objSearchResult.Properties["company"][0];
+                // An attribute the account does not have leaves its field empty.
+                if (objSearchResult.Properties.Contains("mail")) userEmail = objSearchResult.Properties["mail"][0].ToString(); //user email address
+                if (objSearchResult.Properties.Contains("displayName")) userFullName = (String)objSearchResult.Properties["displayName"][0];
+                if (objSearchResult.Properties.Contains("company")) userCostCenter = (String)objSearchResult.Properties["company"][0];
 
             }
+            objSearcher.Dispose();
+            objDirEntry.Dispose();
 
             // Set after the branch so the caller always gets non-null strings.
             p_objUser.UserFullName = userFullName;
@@ -119,6 +123,7 @@ namespace Utilities
                 WindowsImpersonationContext objWindowsImpersonationContext = objWindowsIdentity.Impersonate();
 
                 SearchResult objSearchResult = objSearcher.FindOne();
+                objWindowsImpersonationContext.Dispose(); // ends the impersonation and releases its handle
 
                 if (objSearchResult != null)
                 {
@@ -131,6 +136,8 @@ namespace Utilities
                 {
                     adTriesCount++;
                 }
+                objSearcher.Dispose();
+                objDirEntry.Dispose();
             }
 
             // Empty string when no try found a match.

@@ -45,7 +45,8 @@ namespace UserRequests.Tests
 		[InlineData( "nobody" )]
 		[InlineData( "admin" )]
 		[InlineData( "b*" )]
-		public void SearchADGivesEmptyFieldsForNoMatchAdministratorAndWildcard( string userID )
+		[InlineData( "cal" )]
+		public void SearchADGivesEmptyFieldsForNoMatchAdministratorWildcardAndUnsetAttributes( string userID )
 		{
 			XElement user = SearchAD( userID );
 			Assert.Equal( userID, (string)user.Element( Ns + "UserID" ) );
