@@ -6,7 +6,7 @@ using Xunit;
 
 namespace UserRequests.Tests
 {
-	// Calls the service as its clients do, over HTTP POST; 002_Utilities/start.sh must be running.
+	// Calls the service as its clients do, over HTTP POST; Utilities/start.sh must be running.
 	public class GetUserInfoFromADTests
 	{
 		static readonly XNamespace Ns = "http://tempuri.org/";
