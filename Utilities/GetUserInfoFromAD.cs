@@ -101,7 +101,7 @@ namespace Utilities
             var adUserFound = 0;
             var adTriesCount = 0;            
             var ldapPathString = "";
-            var ldapLookupEmail = "";
+            var userNTID = "";
             
             // Runs until a match sets the flag or the try count reaches MaxLookupTries; each
             // failed search adds one try.
@@ -129,7 +129,7 @@ namespace Utilities
                 {
                     // Prefixes the found account name with the fixed domain and a backslash; the
                     // loop then ends on the next check.
-                    ldapLookupEmail = "LITWAREINC\\" + objSearchResult.Properties["samAccountName"][0];
+                    userNTID = "LITWAREINC\\" + objSearchResult.Properties["samAccountName"][0];
                     adUserFound = 1;
                 }
                 else
@@ -141,7 +141,7 @@ namespace Utilities
             }
 
             // Empty string when no try found a match.
-            return ldapLookupEmail;
+            return userNTID;
 
         }
 
