@@ -238,7 +238,7 @@ namespace CustomWorkflowUtilities
             // spaces in the time become hyphens so the stamp is usable in a file name, e.g. a time
             // of "2:05:09 PM" becomes "2-05-09-PM". Other separators a culture may use are left
             // unchanged.
-            xmlFileNameTime = DateTime.Now.Date.ToShortDateString().Replace("/","-").ToString() + "_" + DateTime.Now.ToLongTimeString().Replace(":", "-").ToString().Replace(" ", "-").ToString();
+            xmlFileNameTime = DateTime.Now.Date.ToShortDateString().Replace("/","-") + "_" + DateTime.Now.ToLongTimeString().Replace(":", "-").Replace(" ", "-");
             
 
             //Declare XML creation variables
